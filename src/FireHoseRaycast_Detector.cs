@@ -1,0 +1,50 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class FireHoseRaycast_Detector : MonoBehaviour
+{
+    public float rayDistance;
+
+    /// <summary>
+    /// Each frame the forward ray hits Fire, the fire slider drops by 0.001, so about 1000 frames
+    /// empty it.
+    /// </summary>
+    void LateUpdate()
+    {
+        RaycastHit hit;
+        Vector3 forward = transform.TransformDirection(Vector3.forward);
+
+        // This overload's distance is unlimited; rayDistance only sets the drawn debug ray's
+        // length.
+        if (Physics.Raycast(transform.position, forward * rayDistance, out hit))
+        {
+            Debug.Log(hit.collider.name);
+            if (hit.collider.CompareTag("Fire"))
+            {
+                Gameplay_Script_Handler.gsh.fireSlider.value -= 0.001f;
+                // Exact zero works because the slider clamps at its minimum, assumed to be 0.
+                if (Gameplay_Script_Handler.gsh.fireSlider.value == 0)
+                {
+
+                    Gameplay_Script_Handler.gsh.fireSlider.gameObject.SetActive(false);
+                    // Level completion only follows when selectedLevel_Prefs is 2.
+                    if (Gameplay_Script_Handler.gsh.selectedLevel_Prefs == 2)
+                    {
+                        StartCoroutine(delayedLevelComplete());
+                    }
+                    
+                }
+            }
+        }
+
+        Debug.DrawRay(transform.position, forward * rayDistance, Color.red);
+    }
+
+    IEnumerator delayedLevelComplete(){
+        Gameplay_Script_Handler.gsh.hideAllControls();
+        Gameplay_Script_Handler.gsh.hide_all_game_play_buttons();
+        Gameplay_Script_Handler.gsh.sprayWater.SetActive(false);
+        yield return new WaitForSeconds(2f);
+    }
+}

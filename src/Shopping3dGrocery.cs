@@ -1,0 +1,44 @@
+using UnityEngine;
+
+/// <summary>
+/// Shop area: entering opens the grocery list; it closes once both listed items are hidden.
+/// </summary>
+public class Shopping3dGrocery : MonoBehaviour
+{
+    public GameObject Grocery2D;
+    public GameObject item1;
+    public GameObject item2;
+    public GameObject ShoppingScroll;
+    public GameObject BucketSet;
+    public GameObject FP;
+    public GameObject NextTrigger;
+    private void OnTriggerEnter(Collider other)
+    {
+        if (other.CompareTag("Player"))
+        {
+            Grocery2D.SetActive(true);
+            ShoppingScroll.SetActive(true);
+            BucketSet.SetActive(true);
+        }
+    }
+    private void OnTriggerStay(Collider other)
+    {
+        if (other.CompareTag("Player"))
+        {
+            
+            // Checked every physics step while the player stays, so the shop ends as soon as the
+            // last item is hidden.
+            if (item1.activeSelf == false && item2.activeSelf == false)
+            {
+                Grocery2D.SetActive(false);
+                ShoppingScroll.SetActive(false);
+                BucketSet.SetActive(false);
+                // Only the mesh is hidden; the trigger stays active, so this block repeats while
+                // the player is inside.
+                gameObject.GetComponent<MeshRenderer>().enabled = false;
+                FP.SetActive(false);
+                NextTrigger.SetActive(true);
+            }
+        }
+    }
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class pickupgift : MonoBehaviour
+{
+
+    void Start()
+    {
+
+    }
+
+    void Update()
+    {
+
+    }
+}
