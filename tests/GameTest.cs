@@ -1,0 +1,34 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>Each test starts the stand-in engine afresh and ends with no script exception.</summary>
+public abstract class GameTest : IDisposable
+{
+    protected GameTest() { Host.Reset(); }
+
+    public void Dispose() { Assert.Empty(Host.Errors); }
+
+    /// <summary>An active object with a trigger box and the given scripts, woken at once.</summary>
+    protected static GameObject Make(string name, params Type[] scripts)
+    {
+        var g = new GameObject(name);
+        g.AddComponent<BoxCollider>().isTrigger = true;
+        foreach (Type t in scripts) g.AddComponent(t);
+        return g;
+    }
+
+    /// <summary>An object tagged Player with a box, away from the origin until a test moves it.</summary>
+    protected static GameObject Player()
+    {
+        var g = new GameObject("player") { tag = "Player" };
+        g.AddComponent<BoxCollider>();
+        g.AddComponent<Rigidbody>();
+        g.transform.position = new Vector3(0, 0, -50);
+        Host.Step();
+        return g;
+    }
+
+    protected static int SaidCount(string start) { return Host.Said.Count(s => s.StartsWith(start)); }
+}
