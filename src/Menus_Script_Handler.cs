@@ -72,6 +72,7 @@ public class Menus_Script_Handler : MonoBehaviour,IGSSInAppPurchases {
     /// WaitForSeconds timers here.
     /// </summary>
     void Awake(){
+		msh = this;
 		Time.timeScale = 1;
 
         //  Select PrivacyLink as per Store version

@@ -25,9 +25,10 @@ public class LTDescr
         {
             if (!target) return false;
             elapsed += Time.deltaTime;
-            Vector3 v = Vector3.Lerp(from, to, seconds <= 0 ? 1 : elapsed / seconds);
+            bool done = elapsed >= seconds - 1e-5f;
+            Vector3 v = done ? to : Vector3.Lerp(from, to, elapsed / seconds);
             if (scale) t.localScale = v; else t.position = v;
-            if (elapsed < seconds - 1e-5f) return true;
+            if (!done) return true;
             try { tween.onComplete?.Invoke(); }
             catch (Exception e) { Debug.LogException(e); }
             return false;

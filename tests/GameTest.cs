@@ -30,5 +30,16 @@ public abstract class GameTest : IDisposable
         return g;
     }
 
+    /// <summary>Starts the game as the example does: scene 0 leads to the main menu.</summary>
+    protected static Menus_Script_Handler StartMenu()
+    {
+        Scenes.Register();
+        Host.Load(0);
+        Host.Step(2);
+        return Menus_Script_Handler.msh;
+    }
+
+    protected static T Find<T>(string name) { return Host.Find(name).GetComponent<T>(); }
+
     protected static int SaidCount(string start) { return Host.Said.Count(s => s.StartsWith(start)); }
 }

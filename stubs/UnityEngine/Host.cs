@@ -93,6 +93,9 @@ namespace UnityEngine
         /// <summary>Holds the key down for the next frame.</summary>
         public static void Press(KeyCode key) { keysPressed.Add(key); }
 
+        /// <summary>Every object in the loaded scenes, in the order they were made.</summary>
+        public static IEnumerable<GameObject> Objects { get { return all.Where(g => !g.destroyed).ToList(); } }
+
         /// <summary>The object with that name, an active one first.</summary>
         public static GameObject Find(string name)
         {
