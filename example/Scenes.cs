@@ -23,8 +23,8 @@ public static class Scenes
         var g = new GameObject(name);
         g.transform.parent = parent;
         if (parent != null) g.transform.position = parent.position;
-        foreach (Type t in components) g.AddComponent(t);
         g.SetActive(active);
+        foreach (Type t in components) g.AddComponent(t);
         return g;
     }
 
@@ -185,9 +185,10 @@ public static class Scenes
         gp.thirdPersonPlayer_Man = Person("thirdPersonPlayer_Man", root);
         gp.thirdPersonPlayer_Casual_lady = Person("thirdPersonPlayer_Casual_lady", root);
         gp.thirdPersonPlayer_Bride = Person("thirdPersonPlayer_Bride", root);
-        gp.playerCar = Obj("playerCar", root, false, typeof(BoxCollider), typeof(Rigidbody), typeof(RCC_CarControllerV3), typeof(controlHub));
+        gp.playerCar = Obj("playerCar", null, false, typeof(BoxCollider), typeof(Rigidbody), typeof(RCC_CarControllerV3), typeof(controlHub));
         gp.hub = gp.playerCar.GetComponent<controlHub>();
-        gp.playerCarEnter = Obj("playerCarEnter", root, false, typeof(BoxCollider));
+        gp.playerCarEnter = Obj("playerCarEnter", gp.playerCar.transform, false, typeof(BoxCollider));
+        gp.playerCarEnter.transform.position = new Vector3(-3, 0, 0);
         gp.playerCarEnter.GetComponent<BoxCollider>().isTrigger = true;
         gp.playerCarEnter.AddComponent<PlayerEntering_Car>().enableCarControls = true;
         gp.Horn = Obj("Horn", root, true, typeof(AudioSource));
@@ -207,5 +208,6 @@ public static class Scenes
         Fill(gp, false);
         gp.taskslider.value = 1;
         gp.fireSlider.value = 1;
+        gp.imageFiller.fillAmount = 0;
     }
 }

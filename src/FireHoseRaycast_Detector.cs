@@ -28,7 +28,8 @@ public class FireHoseRaycast_Detector : MonoBehaviour
                 {
 
                     Gameplay_Script_Handler.gsh.fireSlider.gameObject.SetActive(false);
-                    // Level completion only follows when selectedLevel_Prefs is 2.
+                    // Level completion follows only when selectedLevel_Prefs is 2, 2 s after the
+                    // controls are hidden.
                     if (Gameplay_Script_Handler.gsh.selectedLevel_Prefs == 2)
                     {
                         StartCoroutine(delayedLevelComplete());
@@ -46,5 +47,6 @@ public class FireHoseRaycast_Detector : MonoBehaviour
         Gameplay_Script_Handler.gsh.hide_all_game_play_buttons();
         Gameplay_Script_Handler.gsh.sprayWater.SetActive(false);
         yield return new WaitForSeconds(2f);
+        Gameplay_Script_Handler.gsh.level_complete_dailoug(1);
     }
 }

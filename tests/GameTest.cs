@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 /// <summary>Each test starts the stand-in engine afresh and ends with no script exception.</summary>
@@ -37,6 +38,32 @@ public abstract class GameTest : IDisposable
         Host.Load(0);
         Host.Step(2);
         return Menus_Script_Handler.msh;
+    }
+
+    /// <summary>Plays the menu, then loads the Levels scene on that level.</summary>
+    protected static Gameplay_Script_Handler StartLevel(int level)
+    {
+        PlayerPrefs.SetInt("Selected_level", level);
+        StartMenu();
+        SceneManager.LoadScene("Levels");
+        Host.Step();
+        return Gameplay_Script_Handler.gsh;
+    }
+
+    /// <summary>Starts the level and presses OK on its objective once the loading screen is gone.</summary>
+    protected static Gameplay_Script_Handler PlayLevel(int level)
+    {
+        Gameplay_Script_Handler gp = StartLevel(level);
+        Host.Wait(5.1f);
+        Host.Tap("Gameplay_Script_Handler", "Ok_dailoug_pressed");
+        return gp;
+    }
+
+    /// <summary>Moves the object onto the target, and runs the frame in which physics sees it.</summary>
+    protected static void Walk(GameObject walker, GameObject target)
+    {
+        walker.transform.position = target.transform.position;
+        Host.Step();
     }
 
     protected static T Find<T>(string name) { return Host.Find(name).GetComponent<T>(); }
