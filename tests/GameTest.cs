@@ -20,6 +20,30 @@ public abstract class GameTest : IDisposable
         return g;
     }
 
+    /// <summary>
+    /// A level component on its own trigger box: its fields filled as the example's scenes fill them
+    /// (inactive objects named after them), then the setup, then the object is activated.
+    /// </summary>
+    protected static T Place<T>(Action<T> setup = null, Transform parent = null) where T : Component
+    {
+        GameObject g = Scenes.Obj(typeof(T).Name, parent, false, typeof(BoxCollider), typeof(MeshRenderer), typeof(T));
+        g.GetComponent<BoxCollider>().isTrigger = true;
+        var script = g.GetComponent<T>();
+        Scenes.Fill(script, false);
+        setup?.Invoke(script);
+        g.SetActive(true);
+        return script;
+    }
+
+    /// <summary>An untagged object with a box, away from the origin.</summary>
+    protected static GameObject Stranger()
+    {
+        GameObject g = Make("stranger");
+        g.transform.position = new Vector3(0, 0, 50);
+        Host.Step();
+        return g;
+    }
+
     /// <summary>An object tagged Player with a box, away from the origin until a test moves it.</summary>
     protected static GameObject Player()
     {
