@@ -43,10 +43,10 @@ public class QuizScreenHandler : MonoBehaviour
 
     void Start()
     {
-        GenerateNewEquation();
         RightAnswerCount = 0;
         WrongAnswerCount = 0;
         TotalQuestions = 0;
+        GenerateNewEquation();
     }
 
     // Generates new random equation.

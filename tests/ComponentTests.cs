@@ -133,12 +133,6 @@ public class ComponentTests : GameTest
         Assert.False(door.GetBool("doorOpenOther"));
     }
 
-    static void AtLevel(int level)
-    {
-        Gameplay_Script_Handler.gsh = Scenes.Obj("Gameplay_Script_Handler", null, false, typeof(Gameplay_Script_Handler)).GetComponent<Gameplay_Script_Handler>();
-        Gameplay_Script_Handler.gsh.selectedLevel_Prefs = level;
-    }
-
     [Fact]
     public void The_mothers_dialogue_hands_over_the_item_and_leads_on_by_level()
     {

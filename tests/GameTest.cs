@@ -35,6 +35,15 @@ public abstract class GameTest : IDisposable
         return script;
     }
 
+    /// <summary>A gameplay handler, filled but never woken, for components that only read or show its objects.</summary>
+    protected static Gameplay_Script_Handler AtLevel(int level)
+    {
+        var gp = Scenes.Obj("Gameplay_Script_Handler", null, false, typeof(Gameplay_Script_Handler)).GetComponent<Gameplay_Script_Handler>();
+        Scenes.Fill(gp, false);
+        gp.selectedLevel_Prefs = level;
+        return Gameplay_Script_Handler.gsh = gp;
+    }
+
     /// <summary>An untagged object with a box, away from the origin.</summary>
     protected static GameObject Stranger()
     {
