@@ -10,6 +10,14 @@ public class GameplayTests : GameTest
     static Text Secondary(Gameplay_Script_Handler gp) { return gp.secObjective_dailoug.transform.GetChild(0).GetComponent<Text>(); }
     static AudioSource Sound(int child) { return SoundManager_Script._instance.transform.GetChild(child).GetComponent<AudioSource>(); }
 
+    /// <summary>A task spot at the origin with the trigger it shows next and its cutscenes with their times.</summary>
+    static LevelTaskHandler Spot(GameObject next, GameObject[] cutscenes, params float[] times)
+    {
+        var spot = Make("spot", typeof(LevelTaskHandler)).GetComponent<LevelTaskHandler>();
+        (spot.spawnNextTrigger, spot.CutScenes, spot.Cutscenes_time) = (next, cutscenes, times);
+        return spot;
+    }
+
     [Fact]
     public void A_level_starts_alone_with_its_music_loading_screen_and_typed_objective()
     {
@@ -115,9 +123,7 @@ public class GameplayTests : GameTest
     {
         Gameplay_Script_Handler gp = PlayLevel(4);
         GameObject cutscene = Scenes.Obj("spotCutscene", null, false);
-        var spot = Make("spot", typeof(LevelTaskHandler)).GetComponent<LevelTaskHandler>();
-        spot.CutScenes = new[] { cutscene };
-        spot.Cutscenes_time = new[] { 1f };
+        Spot(null, new[] { cutscene }, 1);
         Host.Step();
         gp.taskHandler(1);
         Host.Wait(0.6f);
@@ -150,10 +156,7 @@ public class GameplayTests : GameTest
     {
         Gameplay_Script_Handler gp = PlayLevel(6);
         GameObject next = Scenes.Obj("nextTrigger", null, false);
-        var spot = Make("spot", typeof(LevelTaskHandler)).GetComponent<LevelTaskHandler>();
-        spot.spawnNextTrigger = next;
-        spot.CutScenes = new GameObject[0];
-        spot.Cutscenes_time = new[] { 1f };
+        LevelTaskHandler spot = Spot(next, new GameObject[0], 1);
         Host.Step();
         Walk(gp.playerCar, spot.gameObject);
         Host.Wait(1);
@@ -171,10 +174,8 @@ public class GameplayTests : GameTest
         Assert.True(next.activeSelf);
         Assert.False(spot.gameObject.activeSelf);
 
-        var finalSpot = Make("finalSpot", typeof(LevelTaskHandler)).GetComponent<LevelTaskHandler>();
+        LevelTaskHandler finalSpot = Spot(null, new GameObject[0]);
         finalSpot.finalSpot = true;
-        finalSpot.CutScenes = new GameObject[0];
-        finalSpot.Cutscenes_time = new float[0];
         gp.levelTasks = 4;
         Host.Step();
         Walk(gp.playerCar, finalSpot.gameObject);
@@ -185,10 +186,7 @@ public class GameplayTests : GameTest
 
         Host.Reset();
         gp = PlayLevel(2);
-        var onFoot = Make("onFoot", typeof(LevelTaskHandler)).GetComponent<LevelTaskHandler>();
-        onFoot.spawnNextTrigger = next = Scenes.Obj("nextTrigger", null, false);
-        onFoot.CutScenes = new GameObject[0];
-        onFoot.Cutscenes_time = new[] { 1f };
+        LevelTaskHandler onFoot = Spot(next = Scenes.Obj("nextTrigger", null, false), new GameObject[0], 1);
         var message = Make("message", typeof(messageHandler)).GetComponent<messageHandler>();
         message.transform.position = new Vector3(0, 0, 10);
         message.gsh = gp;
