@@ -53,7 +53,6 @@ namespace UnityEngine
         {
             get { return activeSelfValue && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
         }
-        internal Transform parentTransform { get { return transform.parent; } }
 
         public void SetActive(bool value)
         {
