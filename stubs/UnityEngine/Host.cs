@@ -242,22 +242,12 @@ namespace UnityEngine
             g.destroyed = true;
             all.Remove(g);
             foreach (Component c in g.components) c.destroyed = true;
-            coroutines.ForEach(c => c.done |= c.owner != null && c.owner.destroyed);
             foreach (Transform child in g.transform.children.ToList()) MarkDestroyed(child.gameObject);
         }
 
         static void EndOfFrame()
         {
-            foreach (Object obj in toDestroy.ToList())
-            {
-                if (obj is GameObject g) DestroyNow(g);
-                else if (obj is Component c)
-                {
-                    if (c is MonoBehaviour mb) Sleep(mb);
-                    c.destroyed = true;
-                    c.gameObject.components.Remove(c);
-                }
-            }
+            foreach (GameObject g in toDestroy.OfType<GameObject>().ToList()) DestroyNow(g);
             toDestroy.Clear();
             if (pendingAsync != null && pendingAsync.allowSceneActivation)
             {
