@@ -480,8 +480,8 @@ public class Menus_Script_Handler : MonoBehaviour,IGSSInAppPurchases {
 		playerPrefUnlockValue = PlayerPrefs.GetInt("unlockLevel", 1);
 		// Levels 1..unlockLevel are opened by hiding each button's first child, which serves as
 		// the lock overlay, and making the button interactable. A missing key counts as 1, so
-		// level one is always open. A stored value above level.Length would index past the array.
-		for(int i=0;i<playerPrefUnlockValue;i++){
+		// level one is always open. A stored value above level.Length opens every level.
+		for(int i=0;i<playerPrefUnlockValue && i<level.Length;i++){
 			level[i].transform.GetChild(0).gameObject.SetActive(false);
 			level[i].transform.GetComponent<Button>().interactable = true;
 		}

@@ -63,6 +63,12 @@ public class MenuTests : GameTest
         Assert.Equal("Main_Menu", SceneManager.GetActiveScene().name);
         Host.Wait(0.2f);
         Assert.Equal("Levels", SceneManager.GetActiveScene().name);
+
+        PlayerPrefs.SetInt("unlockLevel", 11);
+        SceneManager.LoadScene("Main_Menu");
+        Host.Step(3);
+        Host.Tap("Menus_Script_Handler", "playButton");
+        Assert.All(Enumerable.Range(0, 10), i => Assert.True(Menus_Script_Handler.msh.levelParent.transform.GetChild(i).GetComponent<Button>().interactable));
     }
 
     [Fact]
