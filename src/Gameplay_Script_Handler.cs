@@ -605,7 +605,7 @@ public class Gameplay_Script_Handler : MonoBehaviour {
             {
                
                 openSecondaryObjective(7);
-                LevelTaskHandler.gsh.scenecall();
+                StartCoroutine(LevelTaskHandler.gsh.Cutscene_player());
                 StartCoroutine(controls_delay());
             }
 

@@ -206,6 +206,18 @@ public class GameplayTests : GameTest
         Walk(gp.thirdPersonPlayer_Man, message.gameObject);
         Host.Wait(1);
         Assert.Equal("Go home", Secondary(gp).text);
+
+        Host.Reset();
+        gp = PlayLevel(4);
+        gp.levelTasks = 1;
+        GameObject cutscene = Scenes.Obj("spotCutscene", null, false);
+        spot = Spot(null, new[] { cutscene }, 1);
+        Host.Step();
+        Walk(gp.playerCar, spot.gameObject);
+        for (int i = 0; i < 400 && spot.gameObject.activeSelf; i++) Host.Step();
+        Assert.True(cutscene.activeSelf);
+        Host.Wait(1.1f);
+        Assert.False(cutscene.activeSelf);
     }
 
     [Fact]
