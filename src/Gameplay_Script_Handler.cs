@@ -1271,11 +1271,12 @@ public class Gameplay_Script_Handler : MonoBehaviour {
                 SoundManager_Script._instance.gp_Sound_Stop();
                 SoundManager_Script._instance.levelFail_Or_CompleteSound(SoundManager_Script._instance.levelComplete);
             }
-            // On the first completion of level 10 only the flag is saved, and neither the rate
-            // dialog nor the complete dialog is shown on this path.
+            // On the first completion of level 10 the flag is saved and the rate dialog is shown;
+            // its not-now button then shows the complete dialog.
             if (PlayerPrefs.GetInt("Selected_level", 1) == 10 && PlayerPrefs.GetInt("rateDialoug_show") != 1)
             {
                 PlayerPrefs.SetInt("rateDialoug_show", 1);
+                rate_us_dialoug.SetActive(true);
             }            
             else
             {

@@ -259,10 +259,19 @@ public class GameplayTests : GameTest
         gp.level_complete_dailoug(0);
         Host.Step(2);
         Assert.Equal(1, PlayerPrefs.GetInt("rateDialoug_show"));
+        Assert.True(gp.rate_us_dialoug.activeSelf);
         Assert.False(gp.level_complete.activeSelf);
+        Host.Tap("Gameplay_Script_Handler", "not_now_rate");
+        Assert.True(gp.level_complete.activeSelf);
         Host.Tap("Gameplay_Script_Handler", "next_button_pressed");
         Host.Step();
         Assert.Equal("Main_Menu", SceneManager.GetActiveScene().name);
+        SceneManager.LoadScene("Levels");
+        Host.Step();
+        Gameplay_Script_Handler.gsh.level_complete_dailoug(0);
+        Host.Step(2);
+        Assert.True(Gameplay_Script_Handler.gsh.level_complete.activeSelf);
+        Assert.False(Gameplay_Script_Handler.gsh.rate_us_dialoug.activeSelf);
     }
 
     [Fact]
