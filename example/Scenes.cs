@@ -186,6 +186,7 @@ public static class Scenes
         gp.thirdPersonPlayer_Casual_lady = Person("thirdPersonPlayer_Casual_lady", root);
         gp.thirdPersonPlayer_Bride = Person("thirdPersonPlayer_Bride", root);
         gp.playerCar = Obj("playerCar", null, false, typeof(BoxCollider), typeof(Rigidbody), typeof(RCC_CarControllerV3), typeof(controlHub));
+        gp.playerCar.tag = "Player";
         gp.hub = gp.playerCar.GetComponent<controlHub>();
         gp.playerCarEnter = Obj("playerCarEnter", gp.playerCar.transform, false, typeof(BoxCollider));
         gp.playerCarEnter.transform.position = new Vector3(-3, 0, 0);

@@ -364,6 +364,10 @@ public class GameplayTests : GameTest
             Assert.True(gp.vehicleCam.activeSelf && gp.vehicleControls.activeSelf && gp.Car_map.activeSelf);
             Assert.False(gp.thirdPersonControl.activeSelf);
             Assert.True(gp.totalLevels_Parent.transform.GetChild(level).GetChild(2).gameObject.activeSelf);
+            if (level != 3) continue;
+            Walk(gp.playerCar, gp.totalLevels_Parent.transform.GetChild(level).GetChild(2).gameObject);
+            Host.Wait(5.2f);
+            Assert.True(gp.level_complete.activeSelf);
         }
         Gameplay_Script_Handler g = Gameplay_Script_Handler.gsh;
         var entry = g.playerCarEnter.GetComponent<PlayerEntering_Car>();
