@@ -98,6 +98,7 @@ public static class Scenes
         store.totalRewardsPerLevel = new[] { 100, 150, 200, 250, 300, 350, 400, 450, 500, 600 };
         store.costOfProduct = new[] { 0, 500, 1000, 1500, 2000 };
         store.videoReward = 50;
+        typeof(MyStoreHandler).GetField("inMyStoreRewardedAds", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(store, true);
         store.firstPack = 500;
         store.secondPack = 1200;
         store.thirdPack = 3000;

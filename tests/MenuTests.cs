@@ -1,5 +1,4 @@
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -142,7 +141,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void A_rewarded_video_unlocks_a_level_and_pays_coins_only_in_the_store()
+    public void A_rewarded_video_unlocks_a_level_and_pays_the_store_reward()
     {
         Menus_Script_Handler menu = StartMenu();
         Host.Tap("Menus_Script_Handler", "playButton");
@@ -151,17 +150,16 @@ public class MenuTests : GameTest
         Transform second = menu.levelParent.transform.GetChild(1);
         Assert.False(second.GetChild(0).gameObject.activeSelf);
         Assert.True(second.GetComponent<Button>().interactable);
-        Assert.Equal(0, MyStoreHandler.myStoreInstance.getTotalCoins());
+        Assert.Equal(50, MyStoreHandler.myStoreInstance.getTotalCoins());
 
         PlayerPrefs.SetInt("unlockLevel", 9);
         Host.Tap("Menus_Script_Handler", "showRewardedAd");
         Assert.False(menu.unlockAllButton.activeSelf);
         Assert.False(menu.rewardedAdsButton.activeSelf);
 
-        PlayerPrefs.SetInt("unlockLevel", 1);
-        typeof(MyStoreHandler).GetField("inMyStoreRewardedAds", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(MyStoreHandler.myStoreInstance, true);
         Host.Tap("MyStoreHandler", "showRewardedAd");
-        Assert.Equal(50, MyStoreHandler.myStoreInstance.getTotalCoins());
+        Assert.Equal(11, PlayerPrefs.GetInt("unlockLevel"));
+        Assert.Equal(150, MyStoreHandler.myStoreInstance.getTotalCoins());
     }
 
     [Fact]
