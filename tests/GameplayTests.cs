@@ -268,10 +268,11 @@ public class GameplayTests : GameTest
         Assert.Equal("Main_Menu", SceneManager.GetActiveScene().name);
         SceneManager.LoadScene("Levels");
         Host.Step();
-        Gameplay_Script_Handler.gsh.level_complete_dailoug(0);
+        gp = Gameplay_Script_Handler.gsh;
+        gp.level_complete_dailoug(0);
         Host.Step(2);
-        Assert.True(Gameplay_Script_Handler.gsh.level_complete.activeSelf);
-        Assert.False(Gameplay_Script_Handler.gsh.rate_us_dialoug.activeSelf);
+        Assert.True(gp.level_complete.activeSelf);
+        Assert.False(gp.rate_us_dialoug.activeSelf);
     }
 
     [Fact]
@@ -363,9 +364,10 @@ public class GameplayTests : GameTest
             Assert.False(person.activeSelf);
             Assert.True(gp.vehicleCam.activeSelf && gp.vehicleControls.activeSelf && gp.Car_map.activeSelf);
             Assert.False(gp.thirdPersonControl.activeSelf);
-            Assert.True(gp.totalLevels_Parent.transform.GetChild(level).GetChild(2).gameObject.activeSelf);
+            GameObject zone = gp.totalLevels_Parent.transform.GetChild(level).GetChild(2).gameObject;
+            Assert.True(zone.activeSelf);
             if (level != 3) continue;
-            Walk(gp.playerCar, gp.totalLevels_Parent.transform.GetChild(level).GetChild(2).gameObject);
+            Walk(gp.playerCar, zone);
             Host.Wait(5.2f);
             Assert.True(gp.level_complete.activeSelf);
         }
