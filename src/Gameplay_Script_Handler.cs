@@ -1149,12 +1149,14 @@ public class Gameplay_Script_Handler : MonoBehaviour {
 
 	/// <summary>
 	/// The scale is set just above zero rather than to zero, and only after half a second so the
-	/// pause dialog can finish appearing; resume_game_play sets it back to 1.
+	/// pause dialog can finish appearing, and only if it is still open; resume_game_play sets it
+	/// back to 1.
 	/// </summary>
 	IEnumerator delayedTimeScaler_Pause()
 	{
 		yield return new WaitForSeconds (0.5f);
-		Time.timeScale = 0.0000001f;
+		if (pause_dailoug.activeSelf)
+			Time.timeScale = 0.0000001f;
 		CustomAnalytics.logDesignEvent ("Interstitial Call Sent Now Show Ad Pause Interstitial");
 
 		ConsoliGSSUtills.showAd(3);

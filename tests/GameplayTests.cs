@@ -336,6 +336,10 @@ public class GameplayTests : GameTest
         Assert.True(gp.gp_1.activeSelf);
         Host.Wait(1.1f);
         Assert.True(timer.TimerVal < left);
+        Host.Tap("Gameplay_Script_Handler", "pause_game_play");
+        Host.Tap("Gameplay_Script_Handler", "resume_game_play");
+        Host.Wait(1);
+        Assert.Equal(1, Time.timeScale);
 
         Host.Tap("Gameplay_Script_Handler", "restart_game_play");
         Host.Step();
