@@ -167,9 +167,10 @@ public class LevelTaskHandler : MonoBehaviour {
   }
 
   void OnTriggerExit(Collider col) {
-    // Leaving resets progress to zero, so the fill restarts from empty; the box collider stays
-    // disabled, so entering again doesn't restart it.
+    // Leaving resets progress to zero and enables the box collider again, so entering again
+    // restarts the fill from empty.
     if (col.transform.root.GetComponent<RCC_CarControllerV3>()) {
+      GetComponent<BoxCollider>().enabled = true;
       inParkingSpot = false;
       imageFiller.fillAmount = 0;
       imageParent.gameObject.SetActive(false);

@@ -167,7 +167,6 @@ public class GameplayTests : GameTest
         Assert.Equal(0, gp.imageFiller.fillAmount);
         Assert.False(gp.imageFiller.gameObject.activeSelf);
 
-        spot.GetComponent<BoxCollider>().enabled = true;
         Walk(gp.playerCar, spot.gameObject);
         Host.Wait(4.5f);
         Assert.Equal(1, gp.levelTasks);
