@@ -37,8 +37,8 @@ public class HomeWorkHandler : MonoBehaviour {
       WrongButtons[value]
           .transform.GetComponent<Button>()
           .interactable = false;
-      // The right button stays interactable here, so pressing it again counts again and three taps
-      // on one picture reach 3.
+      // The right button is locked too, so each picture counts once.
+      RightButtons[value].interactable = false;
       Gameplay_Script_Handler.gsh.options_count =
           Gameplay_Script_Handler.gsh.options_count + 1;
 
@@ -49,7 +49,7 @@ public class HomeWorkHandler : MonoBehaviour {
       print("wrong value =" + value);
     }
 
-    // Exact equality: once a fourth right press lands the count passes 3 and this no longer fires.
+    // Exact equality: each of the three right pictures counts once, so the count stops at 3.
     if (Gameplay_Script_Handler.gsh.options_count == 3) {
       Ok_Button.SetActive(true);
     }

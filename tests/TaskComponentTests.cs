@@ -222,7 +222,7 @@ public class TaskComponentTests : GameTest
         homework.mStudyCanvas.SetActive(true);
         Host.Tap(homework.gameObject, "CompareAnswer", 0);
         Assert.Same(homework.RightTexture[0], homework.RightButtons[0].GetComponent<Image>().overrideSprite);
-        Assert.False(homework.WrongButtons[0].interactable);
+        Assert.False(homework.WrongButtons[0].interactable || homework.RightButtons[0].interactable);
         Host.Tap(homework.gameObject, "CompareAnswer", 4);
         Assert.Same(homework.WrongTextures[1], homework.WrongButtons[1].GetComponent<Image>().overrideSprite);
         Assert.Equal(1, gp.options_count);
