@@ -146,9 +146,8 @@ public class QuizScreenHandler : MonoBehaviour
         if (value.text.Equals(mAnswer.ToString()))
         {
             RightAnswerCount++;
-            // With TotalQuestions counting from the first question, reaching 6 means the sixth
-            // question was just answered right.
-            if (TotalQuestions >= 6)//return the finished result.
+            // The sixth right answer completes the level.
+            if (RightAnswerCount >= 6)//return the finished result.
             {
                 StartCoroutine(Gameplay_Script_Handler.gsh.initFadeToBlack(1));
                 Gameplay_Script_Handler.gsh.level_complete_dailoug(3);

@@ -182,6 +182,8 @@ public class TaskComponentTests : GameTest
         Gameplay_Script_Handler gp = StartLevel(8);
         QuizScreenHandler quiz = Quiz();
         Host.Step();
+        Host.Tap(quiz.gameObject, "CheckAnswer", Options(quiz)[1]);
+        Host.Wait(1.05f);
         for (int right = 1; right <= 5; right++)
         {
             Host.Tap(quiz.gameObject, "CheckAnswer", Options(quiz)[0]);
