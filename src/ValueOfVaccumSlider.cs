@@ -21,13 +21,13 @@ public class ValueOfVaccumSlider : MonoBehaviour
 
     private void LateUpdate()
     {
-        // This runs every frame while the slider stays at zero, so the coroutine can be started
-        // again on each frame until something resets the value or disables this component.
+        // The check pauses while a run is under way, so one zero moves the chain one step.
         if (Gameplay_Script_Handler.gsh.taskslider.value == 0)
         {
             Gameplay_Script_Handler.gsh.taskslider.gameObject.SetActive(false);
             Gameplay_Script_Handler.gsh.vaccumbutton.SetActive(false);
             StartCoroutine(Delayedvacummend());
+            enabled = false;
         }
     }
 
@@ -67,6 +67,7 @@ public class ValueOfVaccumSlider : MonoBehaviour
             Gameplay_Script_Handler.gsh.thirdPersonControl
                 .transform.GetChild(1).GetChild(2).GetComponent<InvectorJoystick>().stopMovement = false;
         }
+        enabled = true;
 
         Debug.Log("ender");
     }

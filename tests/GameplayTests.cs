@@ -533,7 +533,7 @@ public class GameplayTests : GameTest
         for (int step = 1; step <= 3; step++)
         {
             gp.taskslider.value = 0;
-            Host.Step();
+            Host.Wait(0.2f);
             gp.taskslider.value = 1;
             Host.Wait(2.1f);
             Assert.All(Enumerable.Range(0, 4), i => Assert.Equal(i == step, chain[i].activeSelf));
