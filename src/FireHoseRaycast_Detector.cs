@@ -33,6 +33,7 @@ public class FireHoseRaycast_Detector : MonoBehaviour
                     if (Gameplay_Script_Handler.gsh.selectedLevel_Prefs == 2)
                     {
                         StartCoroutine(delayedLevelComplete());
+                        enabled = false;
                     }
                     
                 }

@@ -35,12 +35,12 @@ public class PlantingScenario : MonoBehaviour {
 					// above 0 this never fires.
 					if(Gameplay_Script_Handler.gsh.fireSlider.value==0)
 					{
-						// Hiding the slider does not stop the raycast, so completion can start
-						// again while water is still hit.
+						// The check stops once completion starts, so it starts once.
 						Gameplay_Script_Handler.gsh.fireSlider.gameObject.SetActive(false);
 						if(Gameplay_Script_Handler.gsh.selectedLevel_Prefs==7){
 							Debug.Log("alcomplete");
 							StartCoroutine(delayedLevelComplete());
+							enabled = false;
 						}
 					}
 				}

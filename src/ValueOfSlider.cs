@@ -25,12 +25,13 @@ public class ValueOfSlider : MonoBehaviour
                 Debug.Log("machartun");
                 // 0.004 per frame takes 250 frames on water to empty a full slider.
                 Gameplay_Script_Handler.gsh.taskslider.value -= 0.004f;
-                // Zero is exact because the slider clamps; the hidden slider can then no longer
-                // trigger completion.
+                // Zero is exact because the slider clamps; the check then stops, so completion
+                // starts once.
                 if (Gameplay_Script_Handler.gsh.taskslider.value == 0)
                 {
                     Gameplay_Script_Handler.gsh.taskslider.gameObject.SetActive(false);
                     StartCoroutine(delayedLevelComplete());
+                    enabled = false;
                 }
             }
             

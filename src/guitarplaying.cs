@@ -18,12 +18,13 @@ public class guitarplaying : MonoBehaviour
         // About 0.0009 is taken per frame, so the time is frame-rate dependent. From 1 it takes
         // about 1111 frames, roughly 18.5s at 60 fps.
         Gameplay_Script_Handler.gsh.taskslider.value -= .0009f;
-        // Exact zero works only if the slider clamps at its minimum of 0. The check repeats every
-        // frame while the value is 0, starting the coroutine again each time.
+        // Exact zero works only if the slider clamps at its minimum of 0. The task then stops, so
+        // its end runs once.
         if (Gameplay_Script_Handler.gsh.taskslider.value == 0)
         {
             Gameplay_Script_Handler.gsh.taskslider.gameObject.SetActive(false);
             StartCoroutine(Delayedvacummend());
+            enabled = false;
         }
     }
 
@@ -34,7 +35,7 @@ public class guitarplaying : MonoBehaviour
         Gameplay_Script_Handler.gsh.vaccumbutton.SetActive(false);
         fadeToBlack.SetActive(false);
         ploughing_anim.SetActive(false);
-        // The slider is shown again right away, so draining and level-complete can fire again.
+        // The slider is shown again, but the task has stopped, so it neither drains nor ends again.
         Gameplay_Script_Handler.gsh.taskslider.gameObject.SetActive(true);
         Gameplay_Script_Handler.gsh.thirdPersonControl
             .transform.GetChild(1).GetChild(2).GetComponent<InvectorJoystick>().stopMovement = false;

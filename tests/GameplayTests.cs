@@ -492,22 +492,24 @@ public class GameplayTests : GameTest
     public void Draining_tasks_empty_their_slider_and_complete_the_level()
     {
         Gameplay_Script_Handler gp = StartLevel(1);
-        Aim(typeof(ValueOfSlider), "water");
+        GameObject tool = Aim(typeof(ValueOfSlider), "water");
         Host.Step(10);
         Assert.Equal(0.96f, gp.taskslider.value, 3);
         Host.Wait(5);
         Assert.False(gp.taskslider.gameObject.activeSelf);
         Host.Wait(2.1f);
         Assert.True(gp.level_complete.activeSelf);
+        Assert.DoesNotContain(Host.coroutines, c => c.owner.gameObject == tool);
 
         foreach (var (level, script, tag) in new[] { (7, typeof(PlantingScenario), "water"), (2, typeof(FireHoseRaycast_Detector), "Fire"), (3, typeof(FireHoseRaycast_Detector), "Fire") })
         {
             Host.Reset();
             gp = StartLevel(level);
-            Aim(script, tag);
+            tool = Aim(script, tag);
             Host.Wait(24);
             Assert.False(gp.fireSlider.gameObject.activeSelf);
             Assert.Equal(level != 3, gp.level_complete.activeSelf);
+            Assert.DoesNotContain(Host.coroutines, c => c.owner.gameObject == tool);
         }
 
         Host.Reset();
@@ -519,6 +521,8 @@ public class GameplayTests : GameTest
         Assert.False(gp.level_complete.activeSelf);
         Host.Wait(4);
         Assert.True(gp.level_complete.activeSelf);
+        Host.Wait(2);
+        Assert.DoesNotContain(Host.coroutines, c => c.owner == guitar);
     }
 
     [Fact]
