@@ -38,7 +38,10 @@ public class TerrainSurface : MonoBehaviour {
 	public static int GetMainTexture (Vector3 worldPos)
 	{
 		float[] mix = GetTextureMix(worldPos);
-		// On ties the lower index wins, and an all-zero mix returns 0.
+		// On ties the lower index wins; an all-zero mix, or no terrain, returns 0.
+		if(mix == null){
+			return (0);
+		}
 		float maxMix = 0;
 		int maxIndex = 0;
 

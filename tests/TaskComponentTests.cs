@@ -350,6 +350,7 @@ public class TaskComponentTests : GameTest
     public void The_terrain_mix_under_a_position_and_its_heaviest_layer()
     {
         Assert.Null(TerrainSurface.GetTextureMix(Vector3.zero));
+        Assert.Equal(0, TerrainSurface.GetMainTexture(Vector3.zero));
         var data = new TerrainData { size = new Vector3(100, 10, 100) };
         var map = new float[4, 4, 3];
         (map[1, 2, 0], map[1, 2, 1], map[1, 2, 2]) = (0.2f, 0.1f, 0.7f);
