@@ -19,9 +19,9 @@ public class TerrainSurface : MonoBehaviour {
 		}
 		// Offset from the terrain origin, as a fraction of terrain size, scaled to alphamap
 		// resolution. For example, 50 units into a 100-unit terrain with a 512-wide alphamap gives
-		// column 256.
-		int mapX = (int)(((worldPos.x - terrainPos.x) / terrainData.size.x) * terrainData.alphamapWidth);
-		int mapZ = (int)(((worldPos.z - terrainPos.z) / terrainData.size.z) * terrainData.alphamapHeight);
+		// column 256. A position off the terrain or on its far edge takes the nearest cell.
+		int mapX = Mathf.Clamp((int)(((worldPos.x - terrainPos.x) / terrainData.size.x) * terrainData.alphamapWidth), 0, terrainData.alphamapWidth - 1);
+		int mapZ = Mathf.Clamp((int)(((worldPos.z - terrainPos.z) / terrainData.size.z) * terrainData.alphamapHeight), 0, terrainData.alphamapHeight - 1);
 		
 		float[,,] splatmapData = terrainData.GetAlphamaps(mapX,mapZ,1,1);
 
