@@ -52,6 +52,6 @@ public class AutomaticDoorOpen : MonoBehaviour
             transform.parent.gameObject.GetComponent<Animator>().SetBool("doorOpenOther", false);
         }
         yield return new WaitForSeconds(2.1f);
-        transform.rotation = new Quaternion(0, 0, 0, 0);
+        transform.rotation = Quaternion.identity;
     }
 }

@@ -131,6 +131,9 @@ public class ComponentTests : GameTest
         Assert.True(door.GetBool("doorOpenOther"));
         Host.Wait(1);
         Assert.False(door.GetBool("doorOpenOther"));
+        front.transform.rotation = new Quaternion(0, 1, 0, 0);
+        Host.Wait(2.1f);
+        Assert.Equal(Quaternion.identity, front.transform.rotation);
     }
 
     [Fact]
