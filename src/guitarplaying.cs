@@ -32,6 +32,7 @@ public class guitarplaying : MonoBehaviour
     {
         yield return new WaitForSeconds(1f);
         StartCoroutine(initFadeToBlack(1));
+        yield return new WaitForSeconds(1f);
         Gameplay_Script_Handler.gsh.vaccumbutton.SetActive(false);
         fadeToBlack.SetActive(false);
         ploughing_anim.SetActive(false);
