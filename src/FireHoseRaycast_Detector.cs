@@ -15,9 +15,8 @@ public class FireHoseRaycast_Detector : MonoBehaviour
         RaycastHit hit;
         Vector3 forward = transform.TransformDirection(Vector3.forward);
 
-        // This overload's distance is unlimited; rayDistance only sets the drawn debug ray's
-        // length.
-        if (Physics.Raycast(transform.position, forward * rayDistance, out hit))
+        // The ray reaches rayDistance, as far as the drawn debug ray.
+        if (Physics.Raycast(transform.position, forward, out hit, rayDistance))
         {
             Debug.Log(hit.collider.name);
             if (hit.collider.CompareTag("Fire"))

@@ -17,9 +17,8 @@ public class PlantingScenario : MonoBehaviour {
 					Debug.Log("machutun2");
 			RaycastHit hit;
 			Vector3 fwd = transform.TransformDirection(Vector3.forward);
-			// The second argument is a direction, so rayDistance does not limit the ray length;
-			// the cast is unlimited.
-			if (Physics.Raycast(transform.position, fwd * rayDistance, out hit)) 
+			// The ray reaches rayDistance, as far as the drawn debug ray.
+			if (Physics.Raycast(transform.position, fwd, out hit, rayDistance)) 
 			{
 				
 				Debug.Log(hit.collider.name);

@@ -16,8 +16,8 @@ public class ValueOfSlider : MonoBehaviour
         Vector3 fwd = transform.TransformDirection(Vector3.forward);
 
 
-        // The ray has no length limit; fwd times rayDistance only sets its direction.
-        if (Physics.Raycast(transform.position, fwd * rayDistance, out hit))
+        // The ray reaches rayDistance, as far as the drawn debug ray.
+        if (Physics.Raycast(transform.position, fwd, out hit, rayDistance))
         {
             Debug.Log(hit.collider.name);
             if (hit.collider.CompareTag("water"))

@@ -127,5 +127,13 @@ namespace UnityEngine
             }
             return hit.collider != null;
         }
+
+        /// <summary>As above, but only a box that the ray enters within maxDistance.</summary>
+        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float maxDistance)
+        {
+            if (Raycast(origin, direction, out hit) && hit.distance <= maxDistance) return true;
+            hit = default(RaycastHit);
+            return false;
+        }
     }
 }
