@@ -16,8 +16,7 @@ public class piano : MonoBehaviour
     public void blackkeyspressed(GameObject bbutton)
     {
         bbutton.GetComponent<AudioSource>().Play();
-        // Only the last pressed black key is tracked. A fast second press replaces it, so the
-        // earlier stop hits the newer sound.
+        // Only the last pressed black key is tracked; each stop keeps the key it was started for.
         audioSource = bbutton.GetComponent<AudioSource>();
         StartCoroutine(StopSoundBlack());
     }
@@ -32,19 +31,21 @@ public class piano : MonoBehaviour
     public IEnumerator StopSoundBlack()
     {
         // Each note is cut after 0.04s, so only a short blip plays.
+        AudioSource source = audioSource;
         yield return new WaitForSeconds(0.04f);
-        if (audioSource.isPlaying)
+        if (source.isPlaying)
         {
-            audioSource.Stop();
+            source.Stop();
         }
 
     }
     public IEnumerator StopSoundWhite()
     {
+        AudioSource source = audioSource1;
         yield return new WaitForSeconds(0.04f);
-        if (audioSource1.isPlaying)
+        if (source.isPlaying)
         {
-            audioSource1.Stop();
+            source.Stop();
         }
 
     }
