@@ -20,12 +20,12 @@ namespace Unity.IO.Compression
             int byteCount = 0;
             if (input != null)
             {
-                // 5 bytes are held back for the header and LEN/NLEN. The block is capped at 65531,
-                // which fits within a 65535 LEN.
-                byteCount = Math.Min(input.Count, output.FreeBytes - 5 - output.BitsInBuffer);
-                if (byteCount > 65531)
+                // PaddingSize bytes are held back for the header and LEN/NLEN. The block is capped
+                // at 65531, which fits within a 65535 LEN.
+                byteCount = Math.Min(input.Count, output.FreeBytes - PaddingSize - output.BitsInBuffer);
+                if (byteCount > MaxUncompressedBlockSize - PaddingSize)
                 {
-                    byteCount = 65531;
+                    byteCount = MaxUncompressedBlockSize - PaddingSize;
                 }
             }
 
@@ -55,8 +55,7 @@ namespace Unity.IO.Compression
         {
             output.WriteUInt16(len);
             // NLEN is LEN with its bits inverted. For example, LEN 5 gives NLEN 0xFFFA.
-            ushort data = (ushort)~len;
-            output.WriteUInt16(data);
+            output.WriteUInt16((ushort)~len);
         }
     }
 }
