@@ -87,7 +87,7 @@ public class CleaningSofa : MonoBehaviour
     public void ClickOnSpray()
     {
         // Remembers the start position so the tool can tween back to it afterwards.
-        PositionObject = new Vector3(transform.position.x, transform.position.y, transform.position.z);
+        PositionObject = transform.position;
 
         LeanTween.move(gameObject, spot.transform.position, 1).setOnComplete(backtoOriginalPosition);
         // The button stays disabled until a reset, so each tool counts only once.
@@ -142,7 +142,7 @@ public class CleaningSofa : MonoBehaviour
         }
 
         // disable runs only after this return tween, about two seconds after the click.
-        LeanTween.move(gameObject, new Vector3(PositionObject.x, PositionObject.y, PositionObject.z), 1).setOnComplete(disable);
+        LeanTween.move(gameObject, PositionObject, 1).setOnComplete(disable);
     }
 
     void disable()

@@ -34,9 +34,7 @@ public class HomeWorkHandler : MonoBehaviour {
     if (value == 0 || value == 1 || value == 2) {
       RightButtons[value].gameObject.GetComponent<Image>().overrideSprite = RightTexture[value];
       // Locking the wrong partner stops the slot from being answered both ways after a right pick.
-      WrongButtons[value]
-          .transform.GetComponent<Button>()
-          .interactable = false;
+      WrongButtons[value].interactable = false;
       // The right button is locked too, so each picture counts once.
       RightButtons[value].interactable = false;
       Gameplay_Script_Handler.gsh.options_count =

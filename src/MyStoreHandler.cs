@@ -76,8 +76,7 @@ public class MyStoreHandler : MonoBehaviour,IGSSInAppPurchases
     public int getTotalCoins()
     {
        // Coins live only in PlayerPrefs; the totalCoins field is written but never read back.
-       int abc = PlayerPrefs.GetInt("totalCoins_Earned");
-        return abc;
+       return PlayerPrefs.GetInt("totalCoins_Earned");
     }
     public void setTotalCoins(int temp)
     {

@@ -17,13 +17,13 @@ public class TaskSlider : MonoBehaviour
     {
         while (true)
         {
-            Task_Slider.GetComponent<Slider>().value -= 0.05f;
+            Task_Slider.value -= 0.05f;
             yield return new WaitForSeconds(0.2f);
             // Exact zero is reached because the Slider clamps at its minimum.
-            if (Task_Slider.GetComponent<Slider>().value == 0)
+            if (Task_Slider.value == 0)
             {
                 Task_Slider.gameObject.SetActive(false);
-                Task_Slider.GetComponent<Slider>().value = 1;
+                Task_Slider.value = 1;
                 yield break;
             }
         }

@@ -48,7 +48,7 @@ public class TimeScript : MonoBehaviour
             // Example: 95 seconds shows as 01:35.
             seconds = TimerVal % 60;
             if (!Stop)
-                TimerText.text = (string.Format("{0:00}:{1:00}", minutes, seconds)).ToString();
+                TimerText.text = string.Format("{0:00}:{1:00}", minutes, seconds);
         }
         else
             if (!Stop)
