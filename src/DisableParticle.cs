@@ -10,10 +10,10 @@ public class DisableParticle : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        StartCoroutine(diable());
+        StartCoroutine(disable());
     }
 
-    IEnumerator diable(){
+    IEnumerator disable(){
         yield return new WaitForSeconds(4f);
         this.gameObject.SetActive(false);
     }

@@ -466,7 +466,7 @@ public class Gameplay_Script_Handler : MonoBehaviour {
         thirdPersonPlayer_Man.transform.GetChild(5).gameObject.SetActive(true);
         thirdPersonPlayer_Man.transform.GetChild(7).gameObject.SetActive(false);
         Player_activation_father();
-        StartCoroutine(Tutotial());
+        StartCoroutine(Tutorial());
 
     }
     IEnumerator followsteps()
@@ -475,7 +475,7 @@ public class Gameplay_Script_Handler : MonoBehaviour {
         Gp_Cutscenes[2].SetActive(false);
         
     }
-    IEnumerator Tutotial()
+    IEnumerator Tutorial()
     {
         yield return new WaitForSeconds(1.5f);
         Rotate_Swipe.SetActive(true); yield return new WaitForSeconds(5f);
@@ -832,7 +832,7 @@ public class Gameplay_Script_Handler : MonoBehaviour {
 		Door [GameConstants.HouseNo].transform.GetComponent<BoxCollider> ().isTrigger = true;
 		DoorOpenBtn.SetActive (false);
 	}
-	#region SfectionScreenAndFades
+	#region SelectionScreenAndFades
 	/// <summary>
 	/// Called with 1, it shows the overlay and after one second calls itself with -1, which sets
 	/// the Animator bool and hides the overlay a second later. Any other value does nothing.

@@ -18,7 +18,7 @@ public class LevelCompletehandler : MonoBehaviour {
   /// </summary>
   void OnTriggerEnter(Collider other) {
     if (other.gameObject.tag == "Player") {
-      StartCoroutine(ShowpArticles());
+      StartCoroutine(ShowParticles());
       // Kinematic keeps the player from moving or being pushed while the completion sequence runs.
       other.gameObject.GetComponent<Rigidbody>().isKinematic = true;
       // Hides only the zone's mesh; the collider stays, so another entry by the player restarts
@@ -39,7 +39,7 @@ public class LevelCompletehandler : MonoBehaviour {
     }
   }
 
-  IEnumerator ShowpArticles() {
+  IEnumerator ShowParticles() {
     if (Gameplay_Script_Handler.gsh.selectedLevel_Prefs == 1) {
     }
 

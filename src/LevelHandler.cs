@@ -115,16 +115,16 @@ public class LevelHandler : MonoBehaviour {
   IEnumerator Transformation() {
     Gameplay_Script_Handler.gsh.hide_all_game_play_buttons();
     // Parent is cached first because SimpleMom is destroyed below and can't be read afterwards.
-    GameObject temp = SimpleMom.transform.parent.gameObject;
+    GameObject momParent = SimpleMom.transform.parent.gameObject;
     // 0.3 up keeps the fighter from spawning into the ground at the old feet position.
     FighterMom.transform.position = new Vector3(
         SimpleMom.transform.position.x, SimpleMom.transform.position.y + 0.3f,
         SimpleMom.transform.position.z);
     FighterMom.transform.rotation = SimpleMom.transform.rotation;
 
-    temp.transform.GetChild(2).position = SimpleMom.transform.position;
-    temp.transform.GetChild(2).rotation = SimpleMom.transform.rotation;
-    temp.transform.GetChild(2).gameObject.SetActive(true);
+    momParent.transform.GetChild(2).position = SimpleMom.transform.position;
+    momParent.transform.GetChild(2).rotation = SimpleMom.transform.rotation;
+    momParent.transform.GetChild(2).gameObject.SetActive(true);
 
     // After this, SimpleMom is gone, so SwitchEngine or a second StartTransform in on-foot mode
     // would fail on it.
@@ -133,10 +133,10 @@ public class LevelHandler : MonoBehaviour {
     yield return new WaitForSeconds(1f);
     if (SoundManager_Script._instance != null) {
     }
-    temp.transform.GetChild(1).GetChild(0).gameObject.SetActive(true);
+    momParent.transform.GetChild(1).GetChild(0).gameObject.SetActive(true);
 
     yield return new WaitForSeconds(1f);
-    temp.transform.GetChild(1).GetChild(1).gameObject.SetActive(true);
+    momParent.transform.GetChild(1).GetChild(1).gameObject.SetActive(true);
 
     yield return new WaitForSeconds(1.5f);
 
@@ -145,10 +145,10 @@ public class LevelHandler : MonoBehaviour {
     if (SoundManager_Script._instance != null) {
     }
 
-    Destroy(temp.transform.GetChild(1).gameObject);
+    Destroy(momParent.transform.GetChild(1).gameObject);
     // Clones the FighterMom template under the cached parent; the template object keeps its own
     // place.
-    Instantiate(FighterMom).transform.parent = temp.transform;
+    Instantiate(FighterMom).transform.parent = momParent.transform;
 
     yield return new WaitForSeconds(.2f);
     if (hasWeapon) {

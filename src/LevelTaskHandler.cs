@@ -52,7 +52,7 @@ public class LevelTaskHandler : MonoBehaviour {
       // StopCoroutine with a new enumerator instance does not stop the running chain; the
       // conditions above are what end it.
       StopCoroutine(delayedUpdateHandler());
-      StartCoroutine(deleyedLevelComplete());
+      StartCoroutine(delayedLevelComplete());
       Debug.Log("LOOP2");
     }
 
@@ -95,7 +95,7 @@ public class LevelTaskHandler : MonoBehaviour {
     }
   }
 
-  IEnumerator deleyedLevelComplete() {
+  IEnumerator delayedLevelComplete() {
     // levelCompleted is set at once so the fill branches stop matching.
     levelCompleted = true;
     Gameplay_Script_Handler.gsh.hide_all_game_play_buttons();

@@ -55,11 +55,11 @@ public class MyStoreHandler : MonoBehaviour,IGSSInAppPurchases
     {
         // Subscribed per enable so a disabled store gives no ad reward; each OnEnable must pair
         // with the OnDisable unsubscribe.
-        ConsoliAds.onRewardedVideoAdShownEvent += rewardedAdCompleted2;
+        ConsoliAds.onRewardedVideoAdShownEvent += rewardedAdCompleted;
     }
     private void OnDisable()
     {
-        ConsoliAds.onRewardedVideoAdShownEvent -= rewardedAdCompleted2;
+        ConsoliAds.onRewardedVideoAdShownEvent -= rewardedAdCompleted;
     }
     void Start()
     {
@@ -113,7 +113,7 @@ public class MyStoreHandler : MonoBehaviour,IGSSInAppPurchases
     {
         ConsoliPELDERIXUtills.showRewardedVideo();
     }
-		void rewardedAdCompleted2()
+		void rewardedAdCompleted()
     {
         // Ads shown from elsewhere also raise this event; only a store-started ad pays out when
         // the flag is set.

@@ -26,12 +26,12 @@ public class ValueOfVaccumSlider : MonoBehaviour
         {
             Gameplay_Script_Handler.gsh.taskslider.gameObject.SetActive(false);
             Gameplay_Script_Handler.gsh.vaccumbutton.SetActive(false);
-            StartCoroutine(Delayedvacummend());
+            StartCoroutine(DelayedVacuumEnd());
             enabled = false;
         }
     }
 
-    private IEnumerator Delayedvacummend()
+    private IEnumerator DelayedVacuumEnd()
     {
         yield return new WaitForSeconds(1f);
         StartCoroutine(initFadeToBlack(1f));

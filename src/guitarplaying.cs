@@ -23,12 +23,12 @@ public class guitarplaying : MonoBehaviour
         if (Gameplay_Script_Handler.gsh.taskslider.value == 0)
         {
             Gameplay_Script_Handler.gsh.taskslider.gameObject.SetActive(false);
-            StartCoroutine(Delayedvacummend());
+            StartCoroutine(DelayedGuitarEnd());
             enabled = false;
         }
     }
 
-    private IEnumerator Delayedvacummend()
+    private IEnumerator DelayedGuitarEnd()
     {
         yield return new WaitForSeconds(1f);
         StartCoroutine(initFadeToBlack(1));
