@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Level components, part 1: triggers, timers, checkpoints, traffic, doors, mother's tasks, shops, ATM.</summary>
+/// <summary>Level components: triggers, timers, checkpoints, traffic, doors, mother's tasks, shops, ATM.</summary>
 public class ComponentTests : GameTest
 {
     static readonly Vector3 Away = new Vector3(0, 0, -50);

@@ -4,7 +4,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>The gameplay jobs, through the example's Levels scene.</summary>
+/// <summary>Gameplay, through the example's Levels scene.</summary>
 public class GameplayTests : GameTest
 {
     static Text Secondary(Gameplay_Script_Handler gp) { return gp.secObjective_dailoug.transform.GetChild(0).GetComponent<Text>(); }

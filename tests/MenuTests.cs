@@ -4,7 +4,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>The menu, store and vehicle selection jobs, through the example's Main_Menu scene.</summary>
+/// <summary>The menu, store and vehicle selection, through the example's Main_Menu scene.</summary>
 public class MenuTests : GameTest
 {
     [Fact]

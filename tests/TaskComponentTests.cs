@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Level components, part 2: cleaning, cooking, clothes, conversation, quiz, homework, piano, tutorial, fighter mother, terrain.</summary>
+/// <summary>Level task components: cleaning, cooking, clothes, conversation, quiz, homework, piano, tutorial, fighter mother, terrain.</summary>
 public class TaskComponentTests : GameTest
 {
     static GameObject Button(string name, Transform parent, bool interactable = true)

@@ -3,8 +3,8 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>The first jobs: small components on their own objects, woken as a running game wakes new objects.</summary>
-public class EngineJobTests : GameTest
+/// <summary>Small components on their own objects, woken as a running game wakes new objects.</summary>
+public class SmallComponentTests : GameTest
 {
     [Fact]
     public void Dialogedelay_hides_its_object_five_seconds_after_each_enable()
